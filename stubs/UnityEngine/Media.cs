@@ -131,6 +131,7 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public float pitch = 1f;
+        public float time;
         public bool isPlaying { get { return mPlaying && !mPaused; } }
 
         public void Play()

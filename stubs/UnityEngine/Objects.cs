@@ -35,6 +35,7 @@ namespace UnityEngine
         internal bool mPrefab;
         public string tag = "Untagged";
         public Transform transform { get; }
+        public GameObject gameObject { get { return this; } }
 
         public GameObject(string name)
         {

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The news manager clGameRefs refers to; nothing calls it.
+/// </summary>
+public class clNewsManager : MonoBehaviour
+{
+}
