@@ -83,9 +83,7 @@ public class clMainCamera : MonoBehaviour
         int waterMarkX = 0;
         int waterMarkY = background.height - watermark.height;
 
-        // x runs over the full background width, so a watermark narrower than the background is
-        // read out of its own range on its GetPixel calls.
-        for (int x = waterMarkX; x < background.width; x++)
+        for (int x = waterMarkX; x < waterMarkX + watermark.width; x++)
         {
             for (int y = waterMarkY; y < background.height; y++)
             {

@@ -70,5 +70,6 @@ public class clPathManager : MonoBehaviour
 
     void Start()
     {
+        mAdjustPoints();
     }
 }

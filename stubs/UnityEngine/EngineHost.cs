@@ -273,7 +273,7 @@ namespace UnityEngine
             foreach (Transform t in aObject.transform.mChildren) mMarkDestroyed(t.gameObject);
         }
 
-        private static void mMarkPrefab(GameObject aObject)
+        internal static void mMarkPrefab(GameObject aObject)
         {
             aObject.mPrefab = true;
             mObjects.Remove(aObject);

@@ -142,7 +142,7 @@ namespace UnityEngine
         }
         public void Stop()
         {
-            if (mPlaying && clip != null) Console.WriteLine("[sound] stop " + clip.name);
+            if (mPlaying && loop && clip != null) Console.WriteLine("[sound] stop " + clip.name);
             mPlaying = mPaused = false;
         }
         public void Pause() { if (mPlaying) mPaused = true; }

@@ -141,6 +141,7 @@ namespace UnityEngine
             if (mParent != null) mParent.mChildren.Remove(this);
             mParent = aParent;
             if (aParent != null) aParent.mChildren.Add(this);
+            if (aParent != null && aParent.gameObject.mPrefab) EngineHost.mMarkPrefab(gameObject);
         }
 
         private static float mDiv(float a, float b) { return b == 0f ? 0f : a / b; }
