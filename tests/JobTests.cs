@@ -45,6 +45,9 @@ public class JobTests
 		Assert.NotNull (GameObject.Find ("Player"));
 		Assert.NotNull (GameObject.Find ("Dispenser"));
 		Assert.Contains ("[sound] play 01_Game (loop)", pLog.ToString ());
+		// The engine, enabled after the fade, has the dispenser releasing from 3 s on.
+		EngineHost.RunFrames (190);
+		Assert.True (mActive ("Hazards") > 0);
 
 		// The profile now knows the tutorial: the next play starts at once.
 		mBoot (false);

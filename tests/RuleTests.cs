@@ -35,7 +35,7 @@ public class RuleTests
 
 		// The looped entry waits its own delay (2 to 4 s in the patterns) plus three seconds.
 		lFrames 					= 0;
-		while (mHazardEntry (lDispenser) == 3) { EngineHost.RunFrame (); lFrames++; }
+		while (mHazardEntry (lDispenser) == 3 && lFrames < 1000) { EngineHost.RunFrame (); lFrames++; }
 		Assert.InRange (lFrames, 5 * 60 - 2, 7 * 60 + 2);
 	}
 
@@ -202,7 +202,7 @@ public class RuleTests
 	{
 		mBoot ();
 		int lCalls 					= 1;
-		while (clScreenFader.mFade (-10, Color.black, 0f, 1f, 0.5f, false)) lCalls++;
+		while (lCalls < 100 && clScreenFader.mFade (-10, Color.black, 0f, 1f, 0.5f, false)) lCalls++;
 		Assert.InRange (lCalls, 30, 31);
 		EngineHost.RunFrame ();
 		GameObject lOverlay 		= GameObject.Find ("ScreenFader");
@@ -211,7 +211,7 @@ public class RuleTests
 		// The next fade starts afresh on the same overlay, which goes when it ends.
 		Assert.True (clScreenFader.mFade (-10, Color.black, 1f, 0f, 0.5f, true));
 		Assert.True (lOverlay.GetComponent<SpriteRenderer> ().color.a > 0.9f);
-		while (clScreenFader.mFade (-10, Color.black, 1f, 0f, 0.5f, true)) { }
+		for (int i = 0; i < 100 && clScreenFader.mFade (-10, Color.black, 1f, 0f, 0.5f, true); i++) { }
 		EngineHost.RunFrame ();
 		Assert.True (GameObject.Find ("ScreenFader") == null);
 	}
