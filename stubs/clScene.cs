@@ -57,14 +57,19 @@ public static class clScene
 	}
 
 	//-----------------------------------------------
-	private static T mPiece<T> (string aPath, string aTag, out Transform aMesh, out CircleCollider2D aBody) where T : clMonoBase
+	/// <summary>
+	/// A hazard, item or enemy prefab: tag, a circle of radius 0.5 (pCollider where the script has
+	/// one) and a "Meshes" child (pMesh), wired by field name as the editor does.
+	/// </summary>
+	private static void mPiece<T> (string aPath, string aTag) where T : clMonoBase
 	{
 		T lScript 					= mPrefab<T> (aPath, aPath.Substring (aPath.LastIndexOf ('/') + 1));
 		lScript.tag 				= aTag;
-		aBody 						= lScript.gameObject.AddComponent<CircleCollider2D> ();
-		aBody.radius 				= 0.5f;
-		aMesh 						= mObject ("Meshes", lScript.gameObject).transform;
-		return lScript;
+		CircleCollider2D lBody 		= lScript.gameObject.AddComponent<CircleCollider2D> ();
+		lBody.radius 				= 0.5f;
+		Transform lMesh 			= mObject ("Meshes", lScript.gameObject).transform;
+		typeof (T).GetField ("pMesh")?.SetValue (lScript, lMesh);
+		typeof (T).GetField ("pCollider")?.SetValue (lScript, lBody);
 	}
 
 	//-----------------------------------------------
@@ -230,26 +235,13 @@ public static class clScene
 		lPlayer.pParticleSystem 	= lPlayer.gameObject.AddComponent<ParticleSystem> ();
 
 		string lHazards 			= clHazardDefs.cASSET_PATH;
-		Transform lMesh;
-		CircleCollider2D lBody;
-		clHazard_A lA 				= mPiece<clHazard_A> (lHazards + "A", clGameDefs.cTAG_HAZARD, out lMesh, out lBody);
-		lA.pMesh 					= lMesh;
-		lA.pCollider 				= lBody;
-		clHazard_B lB 				= mPiece<clHazard_B> (lHazards + "B", clGameDefs.cTAG_HAZARD, out lMesh, out lBody);
-		lB.pMesh 					= lMesh;
-		lB.pCollider 				= lBody;
-		clHazard_C lC 				= mPiece<clHazard_C> (lHazards + "C", clGameDefs.cTAG_HAZARD, out lMesh, out lBody);
-		lC.pMesh 					= lMesh;
-		lC.pCollider 				= lBody;
-		clHazard_D lD 				= mPiece<clHazard_D> (lHazards + "D", clGameDefs.cTAG_HAZARD, out lMesh, out lBody);
-		lD.pMesh 					= lMesh;
-		lD.pCollider 				= lBody;
-		clHazard_E lE 				= mPiece<clHazard_E> (lHazards + "E", clGameDefs.cTAG_HAZARD, out lMesh, out lBody);
-		lE.pMesh 					= lMesh;
-		lE.pCollider 				= lBody;
-		clItem_A lItem 				= mPiece<clItem_A> (clItemDefs.cASSET_PATH + "A", clGameDefs.cTAG_ITEM, out lMesh, out lBody);
-		lItem.pMesh 				= lMesh;
-		mPiece<clEnemy_A> (clEnemyDefs.cASSET_PATH + "A", clGameDefs.cTAG_ENEMY, out lMesh, out lBody);
+		mPiece<clHazard_A> (lHazards + "A", clGameDefs.cTAG_HAZARD);
+		mPiece<clHazard_B> (lHazards + "B", clGameDefs.cTAG_HAZARD);
+		mPiece<clHazard_C> (lHazards + "C", clGameDefs.cTAG_HAZARD);
+		mPiece<clHazard_D> (lHazards + "D", clGameDefs.cTAG_HAZARD);
+		mPiece<clHazard_E> (lHazards + "E", clGameDefs.cTAG_HAZARD);
+		mPiece<clItem_A> (clItemDefs.cASSET_PATH + "A", clGameDefs.cTAG_ITEM);
+		mPiece<clEnemy_A> (clEnemyDefs.cASSET_PATH + "A", clGameDefs.cTAG_ENEMY);
 
 		string[] lParticles 		= { clGameDefs.cPARTICLE_PLAYER_EXPLODE, clGameDefs.cPARTICLE_ITEM_A_EXPLODE, clGameDefs.cPARTICLE_ITEM_A_GRAB };
 		foreach (string lName in lParticles) mPrefab<ParticleSystem> (clGameDefs.cPREFAB_PARTICLE_PATH + lName, "PAR_" + lName);
