@@ -130,7 +130,9 @@ public static class clScene
 
 		// shadow
 		clFadeShadow lShadow 		= mPrefab<clFadeShadow> ("Menus/SubMenuShadow", "SubMenuShadow");
-		lShadow.gameObject.AddComponent<SpriteRenderer> ().color = new Color (0f, 0f, 0f, 0f);
+		SpriteRenderer lScrim 		= lShadow.gameObject.AddComponent<SpriteRenderer> ();
+		lScrim.sprite 				= mSprite ("shadow");
+		lScrim.color 				= new Color (0f, 0f, 0f, 0f);
 		lShadow.fader 				= lShadow.gameObject.AddComponent<clMenuColorFader> ();
 		lManager.SubMenuShadowPrefab = lShadow;
 
