@@ -41,9 +41,6 @@ public static class clNotificationCenter
 		// Destroyed observers are dropped; handlers may add or remove observers while this runs.
 		lList.RemoveAll (lObserver => lObserver == null);
 		clNotification lNotification = new clNotification (aSender, aName);
-		foreach (Component lObserver in lList.ToArray ())
-		{
-			if (lObserver != null) lObserver.SendMessage (aName, lNotification);
-		}
+		foreach (Component lObserver in lList.ToArray ()) lObserver.SendMessage (aName, lNotification);
 	}
 }

@@ -171,8 +171,8 @@ namespace UnityEngine
             sTouching = lNow;
             foreach ((CircleCollider2D a, CircleCollider2D b) in lEnter)
             {
-                foreach (Component c in a.gameObject.mComponents.ToArray()) if (c is MonoBehaviour) mCall(c, "OnTriggerEnter2D", b);
-                foreach (Component c in b.gameObject.mComponents.ToArray()) if (c is MonoBehaviour) mCall(c, "OnTriggerEnter2D", a);
+                a.gameObject.SendMessage("OnTriggerEnter2D", b);
+                b.gameObject.SendMessage("OnTriggerEnter2D", a);
             }
         }
 
