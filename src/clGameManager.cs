@@ -528,6 +528,8 @@ public class clGameManager : MonoBehaviour
 	//-----------------------------------------------
 	public void mEventGameOverBtPlayAgain ()
 	{
+		clGameRefs.pMenuManager.pScript.RequestClearMenu ();
+
 		pResetGame 			= enResetGame.FadeOut;
 		pResetTarget 		= enResetGame.PlayLevel;
 

@@ -161,7 +161,7 @@ public class JobTests
 	[Fact]
 	public void Job07_GameOverButtons ()
 	{
-		mBoot (aSeed: 2, aProfile: "Tutorial=0");
+		mBoot (aSeed: 3, aProfile: "Tutorial=0");
 		mStartRun ();
 		mRunUntilCrash ();
 		string[] lTaps = { "NTF_GAME_CENTER", "NTF_SOCIAL_SHARE_DEFAULT", "NTF_TWITTER", "NTF_RATE_GAME", "NTF_FACE_LIKE" };
@@ -181,12 +181,17 @@ public class JobTests
 
 		mStartRun ();
 		mRunUntilCrash ();
+		int lScoreBefore 			= clGameData.pProperties.pScore;
 		mSend ("GameManager", "mEventGameOverBtPlayAgain");
 		EngineHost.RunFrames (100);
+		Assert.Equal (-1, mMenu ());
 		Assert.True (clGameData.pGame.pRunning);
 		Assert.NotNull (GameObject.Find ("Player"));
 
 		mRunUntilCrash ();
+		Assert.Equal (2, mMenu ());
+		Assert.NotEqual (lScoreBefore, clGameData.pProperties.pScore);
+		Assert.True (mShows (clAuxFunctions.mFormatValue (clGameData.pProperties.pScore)));
 		mSend ("GameManager", "mEventBtShop");
 		EngineHost.RunFrames (60);
 		Assert.Equal (5, mMenu ());
