@@ -1,9 +1,10 @@
-// The host's part, as the phone and Unity's player would do it: loads the scene, then reads typed
-// commands (frames, touches, button taps) from standard input and prints what the game logs,
-// plays and opens.
+// The host's part, as the phone and Unity's player would do it: takes the screen size (width,
+// height) from its command line, loads the scene, then reads typed commands (frames, touches,
+// button taps) from standard input and prints what the game logs, plays and opens.
 using System;
 using UnityEngine;
 
+if (args.Length == 2) Screen.SetResolution (int.Parse (args[0]), int.Parse (args[1]), false);
 clScene.mLoad ();
 string lLine;
 while ((lLine = Console.ReadLine ()) != null)
