@@ -169,10 +169,10 @@ public class JobTests
 
 		string lLog 				= pLog.ToString ();
 		Assert.Contains ("[leaderboard] shown", lLog);
-		Assert.Contains ("[share] Moon Rescue: ", lLog);
+		Assert.Contains ("[share] " + clGameDefs.cAPP_NAME + ": ", lLog);
 		Assert.Contains ("(512x512)", lLog);
-		Assert.Contains ("[open] https://twitter.com/calvora", lLog);
-		Assert.Contains ("[open] market://details?id=com.calvora.moonrescue", lLog);
+		Assert.Contains ("[open] " + clGameDefs.cCALVORA_TWITTER_PAGE, lLog);
+		Assert.Contains ("[open] " + clGameDefs.cRATE_APP_URL_ADR, lLog);
 		Assert.True (mShows (clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[0]));
 
 		clNotificationCenter.PostNotification (null, "NTF_GO_MENU_BTN");
@@ -240,7 +240,7 @@ public class JobTests
 
 		clNotificationCenter.PostNotification (null, "NTF_BTN_RATE_APP");
 		clNotificationCenter.PostNotification (null, "NTF_BTN_GAME_CENTER");
-		Assert.Contains ("[open] market://details?id=com.calvora.moonrescue", pLog.ToString ());
+		Assert.Contains ("[open] " + clGameDefs.cRATE_APP_URL_ADR, pLog.ToString ());
 		Assert.Equal (1, PlayerPrefs.GetInt ("Rated"));
 		Assert.Contains ("[leaderboard] shown", pLog.ToString ());
 

@@ -21,7 +21,7 @@ public static class clTestHost
 	/// </summary>
 	public static void mBoot (bool aNewProfile = true, int aWidth = 768, int aHeight = 1024, int aSeed = 1, string aProfile = "")
 	{
-		EngineHost.PrefsPath 		= Path.Combine (Path.GetTempPath (), "moon-rescue-tests-prefs.txt");
+		EngineHost.PrefsPath 		= Path.Combine (Path.GetTempPath (), "game-tests-prefs.txt");
 		if (aNewProfile) File.WriteAllText (EngineHost.PrefsPath, aProfile);
 		pLog 						= new StringWriter ();
 		Console.SetOut (pLog);
