@@ -39,6 +39,12 @@ public static class clScene
 	}
 
 	//-----------------------------------------------
+	private static T mManager<T> (string aName) where T : Component
+	{
+		return mPrefab<T> (clGameDefs.cPREFAB_MANAGER_PATH + aName, aName);
+	}
+
+	//-----------------------------------------------
 	private static Sprite mSprite (string aName)
 	{
 		Sprite lSprite 				= Sprite.Create (new Texture2D (1, 1), new Rect (0, 0, 1, 1), new Vector2 (0.5f, 0.5f), 100f);
@@ -182,13 +188,13 @@ public static class clScene
 	//-----------------------------------------------
 	private static void mManagers ()
 	{
-		mPrefab<clProfileManager> (clGameDefs.cPREFAB_MANAGER_PATH + clGameDefs.cPREFAB_MANAGER_PROFILE_NAME, clGameDefs.cPREFAB_MANAGER_PROFILE_NAME);
-		mPrefab<clAssetManager> (clGameDefs.cPREFAB_MANAGER_PATH + clGameDefs.cPREFAB_MANAGER_ASSET_NAME, clGameDefs.cPREFAB_MANAGER_ASSET_NAME);
-		mPrefab<clGameManager> (clGameDefs.cPREFAB_MANAGER_PATH + clGameDefs.cPREFAB_MANAGER_GAME_NAME, clGameDefs.cPREFAB_MANAGER_GAME_NAME);
-		mPrefab<clAdManager> (clGameDefs.cPREFAB_MANAGER_PATH + clGameDefs.cPREFAB_MANAGER_AD_NAME, clGameDefs.cPREFAB_MANAGER_AD_NAME);
-		mPrefab<clIAPManager> (clGameDefs.cPREFAB_MANAGER_PATH + clGameDefs.cPREFAB_MANAGER_IAP_NAME, clGameDefs.cPREFAB_MANAGER_IAP_NAME);
+		mManager<clProfileManager> (clGameDefs.cPREFAB_MANAGER_PROFILE_NAME);
+		mManager<clAssetManager> (clGameDefs.cPREFAB_MANAGER_ASSET_NAME);
+		mManager<clGameManager> (clGameDefs.cPREFAB_MANAGER_GAME_NAME);
+		mManager<clAdManager> (clGameDefs.cPREFAB_MANAGER_AD_NAME);
+		mManager<clIAPManager> (clGameDefs.cPREFAB_MANAGER_IAP_NAME);
 
-		clSoundManager lSound 		= mPrefab<clSoundManager> (clGameDefs.cPREFAB_MANAGER_PATH + clGameDefs.cPREFAB_MANAGER_SOUND_NAME, clGameDefs.cPREFAB_MANAGER_SOUND_NAME);
+		clSoundManager lSound 		= mManager<clSoundManager> (clGameDefs.cPREFAB_MANAGER_SOUND_NAME);
 		lSound.pSounds 				= new AudioClip[cSOUND_NAMES.Length];
 		for (int i = 0; i < cSOUND_NAMES.Length; i++) lSound.pSounds[i] = new AudioClip { name = i.ToString ("00") + "_" + cSOUND_NAMES[i] };
 		lSound.pMusic 				= new AudioClip[] { new AudioClip { name = clGameDefs.cMUSIC_NAME_DEFAULT }, new AudioClip { name = clGameDefs.cMUSIC_NAME_GAME } };
