@@ -212,7 +212,7 @@ public class clLocStrings : MonoBehaviour
         "TOQUE PARA JOGAR",
         "",
         "TOUCHER POUR JOUER",
-        "点击重玩"
+        "点击开始"
     };
 
     // Share

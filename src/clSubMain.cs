@@ -178,8 +178,9 @@ public class clSubMain : clSubMenu
 		if( aParticle.Length > 0 )
 		{
 			string 		lFullPath		= "Particles/PAR_" + aParticle;
-			GameObject	lParticleObj	= Instantiate ( Resources.Load( lFullPath ) ) as GameObject;
-			// A missing resource gives null after the cast, and nothing is parented.
+			Object		lPrefab			= Resources.Load( lFullPath );
+			GameObject	lParticleObj	= lPrefab != null ? Instantiate ( lPrefab ) as GameObject : null;
+			// A missing resource gives null, and nothing is parented.
 			if( lParticleObj != null )
 			{
 				lParticleObj.name 			= aParticle;

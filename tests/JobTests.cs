@@ -162,8 +162,12 @@ public class JobTests
 	public void Job07_GameOverButtons ()
 	{
 		mBoot (aSeed: 3, aProfile: "Tutorial=0");
+		clMainCamera lCamera 		= clGameRefs.pMainCamera.pScript;
+		lCamera.pSharePictureWaterMark.SetPixel (127, 0, Color.white);
 		mStartRun ();
 		mRunUntilCrash ();
+		Assert.Equal (Color.white, lCamera.pSharePictureGrab.GetPixel (127, 480));
+		Assert.Equal (Color.black, lCamera.pSharePictureGrab.GetPixel (128, 480));
 		string[] lTaps = { "NTF_GAME_CENTER", "NTF_SOCIAL_SHARE_DEFAULT", "NTF_TWITTER", "NTF_RATE_GAME", "NTF_FACE_LIKE" };
 		foreach (string lTap in lTaps) clNotificationCenter.PostNotification (null, lTap);
 
